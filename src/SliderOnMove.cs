@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+using UnityEngine.UI;
+public class SliderOnMove : MonoBehaviour, IEventSystemHandler, IMoveHandler, IEndDragHandler
+{
+    public Slider AudioSlider;
+    private float value = 0.1f;
+    private float preValue = 0;
+    void Awake()
+    {
+        AudioSlider = GetComponent<UnityEngine.UI.Slider>();
+        if (AudioSlider)
+        {
+            preValue = AudioSlider.value;
+        }        
+    }    
+    /// <summary>
+    /// Steps 0.1 from the last stored value, and Slider clamps it to its range. For example, 0.5
+    /// with Left gives 0.4.
+    /// </summary>
+    public void OnMove(AxisEventData eventData)
+    {
+        if (eventData.moveDir == MoveDirection.Left || Input.GetKeyDown(KeyCode.A))
+        {
+            AudioSlider.value = preValue - value;
+        }
+        else if (eventData.moveDir == MoveDirection.Right || Input.GetKeyDown(KeyCode.D))
+        {
+            AudioSlider.value = preValue + value;
+        }
+
+        // Stores the clamped value so the next step starts from it.
+        preValue = AudioSlider.value;
+    }
+
+    public void OnEndDrag(PointerEventData eventData)
+    {
+        // After a mouse drag, keyboard steps continue from the dragged value.
+        preValue = AudioSlider.value;
+    }
+}
