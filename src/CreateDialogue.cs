@@ -73,8 +73,9 @@ public class CreateDialogue : MonoBehaviour
 
     public void onScreenText()
     {
-        // This never checks the index; pressing X after the last line makes getText[num] go out of
-        // range.
+        // Once the lines have run out, X does nothing.
+        if (num >= getText.Length)
+            return;
         if(getText[num].ToString() != null)
         {
             print(getText[num]);

@@ -29,6 +29,8 @@ public class CreateDialogue2 : MonoBehaviour
 
     public void onScreenText()
     {
+        if (num >= getText.Length)
+            return;
         if (getText[num].ToString() != null)
         {
             print(getText[num]);

@@ -13,6 +13,8 @@ public class SliderOnMove : MonoBehaviour, IEventSystemHandler, IMoveHandler, IE
         if (AudioSlider)
         {
             preValue = AudioSlider.value;
+            // The value put on the slider later, such as the saved level, is where steps start.
+            AudioSlider.onValueChanged.AddListener(v => preValue = v);
         }        
     }    
     /// <summary>
