@@ -13,13 +13,14 @@ public class SecondLevelTests : Run
     [Fact]
     public void SpawnPlayerSpawnsACopyThatTheCameraFollows()
     {
-        Scene2(() => Spawner(2, 1));
-        GameObject prefab = SpawnPlayer.spawnPlayerInstance.clonePlayer;
+        GameObject prefab = null;
+        Scene2(() => prefab = Spawner(2, 1).clonePlayer);
         Assert.Equal("Player(Clone)", Player.name);
         Transform camera = Find("Camera").transform;
         camera.position = new Vector3(0, 0, -10);
         Frames(2, KeyCode.RightArrow);
         Assert.True(Player.GetComponent<Animator>().GetBool("isWalkingRight"));
+        Assert.False(prefab.GetComponent<Animator>().GetBool("isWalkingRight"));
         Assert.Equal(3.5f, Player.GetComponent<Rigidbody2D>().velocity.x);
         Assert.Equal(2f + 3.5f / 60, Player.transform.position.x, 4);
         Assert.Same(Player.transform, SpawnPlayer.spawnPlayerInstance.waterBladePosition.transform.parent);

@@ -30,6 +30,7 @@ namespace UnityEngine
             activeScene = "";
             pendingScene = null;
             Time.frameCount = 0;
+            // No key held, nor in the frame before.
             Input.Hold();
             Input.Hold();
             Application.isPlaying = true;

@@ -100,7 +100,11 @@ namespace UnityEngine
                 }
                 foreach (var field in t.GetFields(flags))
                 {
-                    field.SetValue(to, Remap(field.GetValue(from), map));
+                    // A readonly field is the copy's own state, made with it.
+                    if (!field.IsInitOnly)
+                    {
+                        field.SetValue(to, Remap(field.GetValue(from), map));
+                    }
                 }
             }
         }

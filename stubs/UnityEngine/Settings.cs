@@ -24,7 +24,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Return, Space, A, C, D, R, S, W, X, Z, UpArrow, DownArrow, RightArrow, LeftArrow
+        Return, Space, A, C, D, R, S, W, X, Z, UpArrow, DownArrow, RightArrow, LeftArrow
     }
 
     public static class Input
