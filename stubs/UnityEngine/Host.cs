@@ -55,10 +55,7 @@ namespace UnityEngine
             LoadPending();
             Input.Hold(keys);
             Time.frameCount++;
-            foreach (GameObject o in GameObject.all.ToArray())
-            {
-                Awaken(o);
-            }
+            AwakenAll();
             foreach (MonoBehaviour m in Behaviours())
             {
                 if (!m.started && Live(m))
@@ -128,9 +125,18 @@ namespace UnityEngine
             building = true;
             scenes.Find(s => s.name == activeScene).build();
             building = false;
+            AwakenAll();
+        }
+
+        // Awaken walks each hierarchy, so it starts from the roots only.
+        static void AwakenAll()
+        {
             foreach (GameObject o in GameObject.all.ToArray())
             {
-                Awaken(o);
+                if (o.transform.parent == null)
+                {
+                    Awaken(o);
+                }
             }
         }
 

@@ -169,13 +169,14 @@ namespace UnityEngine
                 }
             }
             List<BoxCollider2D> boxes = Boxes();
+            List<Rigidbody2D> bodies = boxes.ConvertAll(box => box.body);
             var now = new Dictionary<(int, int), (BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
             {
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
                     BoxCollider2D a = boxes[i], b = boxes[j];
-                    Rigidbody2D ra = a.body, rb = b.body;
+                    Rigidbody2D ra = bodies[i], rb = bodies[j];
                     if ((ra || rb) && ra != rb && a.Overlaps(b))
                     {
                         now[(a.id, b.id)] = (a, b);
