@@ -17,8 +17,7 @@ public class ArrowTrigger : MonoBehaviour
         {
             inBox = true;
             
-            // Each entry starts a new coroutine; it ends on its next check after exit clears
-            // inBox.
+            // Each entry starts a new coroutine; exit stops it.
             StartCoroutine(respawnTimer());
         }
     }
@@ -27,6 +26,7 @@ public class ArrowTrigger : MonoBehaviour
         if (collision.gameObject.CompareTag("Player") && gameObject.CompareTag("POV1"))
         {
             inBox = false;
+            StopAllCoroutines();
 
             // Resets the arrow template back to the prefab.
             SpawnArrow.spawnArrowInstance.respawnArrow();

@@ -3,6 +3,7 @@ using UnityEngine;
 public class GroundCheck : MonoBehaviour
 {
     public GameObject player;
+    private int grounds;
     // Start is called before the first frame update
     void Start()
     {
@@ -21,16 +22,16 @@ public class GroundCheck : MonoBehaviour
     {
         if(collision.collider.tag == "Ground")
         {
+            grounds++;
             player.GetComponent<PlayerMovement>().isGrounded = true;
         }
     }
 
     private void OnCollisionExit2D(Collision2D collision)
     {
-        if (collision.collider.tag == "Ground")
+        // Grounding is cleared once no Ground collider is touched.
+        if (collision.collider.tag == "Ground" && --grounds == 0)
         {
-            // Leaving any one Ground collider clears grounding, even if another is still being
-            // touched.
             player.GetComponent<PlayerMovement>().isGrounded = false;
         }
     }

@@ -23,10 +23,9 @@ public class Timer : MonoBehaviour
     void Update()
     {
         timerValue -= Time.deltaTime;
-        // Rounding to hundredths every frame keeps the display short, for example 59.987 becomes
-        // 59.99.
-        timerValue = Mathf.Round(timerValue * 100.0f) / 100.0f;
-        timeText.text = "Time: " + timerValue;
+        // Only the shown time is rounded to hundredths, for example 59.987 shows as 59.99.
+        float shown = Mathf.Round(timerValue * 100.0f) / 100.0f;
+        timeText.text = "Time: " + shown;
 
         if (timerValue <= 0f)
             {

@@ -7,7 +7,7 @@ public class TransitionScene2 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Copied once from LoadHeart, so LoadHeart's Start must run first.
+        // Copied from LoadHeart, so LoadHeart's Start must run first; saveHeart copies it again.
         value = LoadHeart.Loadinstance.newScore;
     }
 
@@ -27,6 +27,7 @@ public class TransitionScene2 : MonoBehaviour
     public void saveHeart()
     {
         // Overwrites the "heart" key that LoadHeart2 reads in Scene 3.
+        value = LoadHeart.Loadinstance.newScore;
         PlayerPrefs.SetInt(heart_key, value); 
         PlayerPrefs.Save();
         print("Saved");

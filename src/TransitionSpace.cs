@@ -7,7 +7,7 @@ public class TransitionSpace : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The score is copied once, here, and saveHeart stores that copy.
+        // The score is copied here, and again when saveHeart stores it.
         value = HeartText.instance.score;
     }
 
@@ -28,6 +28,7 @@ public class TransitionSpace : MonoBehaviour
     {
         // LoadHeart and LoadHeart2 read the same "heart" key. Save flushes it before the scene
         // changes.
+        value = HeartText.instance.score;
         PlayerPrefs.SetInt(heart_key, value); 
         PlayerPrefs.Save();
         print("Saved");

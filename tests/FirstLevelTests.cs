@@ -51,6 +51,9 @@ public class FirstLevelTests : Run
     {
         Play(BuildPlay);
         var movement = player.GetComponent<PlayerMovement>();
+        // Walking off a ledge that lies on the ground leaves the player on the ground.
+        Box(Make("Ledge", 0.5f, -1, "Ground"), 1, 1, false);
+        Frames(30, KeyCode.RightArrow);
         Assert.True(movement.isGrounded);
         Host.Frame(KeyCode.Space);
         Assert.Equal(5f, body.velocity.y);
@@ -115,10 +118,14 @@ public class FirstLevelTests : Run
     public void TheFinishWithBothHeartsLeadsToScene2()
     {
         Play(BuildPlay);
+        // A heart taken between the finish and the transition is saved too.
+        GameObject heart = Make("Heart", 9, 0.25f, "Heart");
+        heart.AddComponent<HeartValue>();
+        Box(heart, 0.5f, 0.5f, true);
         Frames(200, KeyCode.RightArrow);
         Assert.Equal("Scene 2", Scene);
-        Assert.Equal(2, PlayerPrefs.GetInt("heart"));
-        Assert.Equal("x 2", Label());
+        Assert.Equal(3, PlayerPrefs.GetInt("heart"));
+        Assert.Equal("x 3", Label());
     }
 
     [Fact]

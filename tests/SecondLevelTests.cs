@@ -60,9 +60,13 @@ public class SecondLevelTests : Run
         Assert.Equal("x 2", LoadHeart.Loadinstance.newText.text);
         Frames(40, KeyCode.RightArrow);
         Assert.Equal("x 3", LoadHeart.Loadinstance.newText.text);
+        // A heart taken between the finish and the transition is saved too.
+        GameObject heart = Make("Heart", 5.5f, 0, "Heart");
+        heart.AddComponent<HeartValue2>();
+        Box(heart, 0.5f, 0.5f, true);
         Frames(100, KeyCode.RightArrow);
         Assert.Equal("Scene 3", Scene);
-        Assert.Equal(3, PlayerPrefs.GetInt("heart"));
+        Assert.Equal(4, PlayerPrefs.GetInt("heart"));
         Assert.Contains("Saved", output.ToString());
     }
 
@@ -122,6 +126,15 @@ public class SecondLevelTests : Run
         Assert.True(second);
         Frames(60, KeyCode.LeftArrow);
         Assert.Same(prefab, spawn.arrowClone);
+        // Out of view and back within 1.7 s, only the new entry's arrows fly.
+        foreach (float x in new[] { 2f, 0f, 2f })
+        {
+            Player.transform.position = new Vector3(x, 0, 0);
+            Frames(2);
+        }
+        GameObject third = spawn.arrowClone;
+        Frames(99);
+        Assert.Same(third, spawn.arrowClone);
     }
 
     [Fact]

@@ -192,7 +192,9 @@ public class ThirdLevelTests : Run
         Host.Frame();
         Text time = Find("TimerText").GetComponent<Text>();
         Assert.Equal("Time: 0.98", time.text);
-        Frames(60);
+        Frames(29);
+        Assert.Equal("Time: 0.5", time.text);
+        Frames(31);
         Assert.Equal("Time: 0", time.text);
         Assert.Contains("Game Over", output.ToString());
     }

@@ -199,6 +199,11 @@ namespace UnityEngine
             Step(r);
         }
 
+        public void StopAllCoroutines()
+        {
+            routines.Clear();
+        }
+
         internal void Step(Routine r)
         {
             bool more;
