@@ -29,7 +29,8 @@ public class SecondLevelTests : Run
         Assert.Equal(-10f, camera.position.z);
     }
 
-    // Saved hearts, one more heart, the finish (value 3) and its closed transition.
+    // Saved hearts, a heart before the finish (value 3) and one after it, and its closed
+    // transition.
     static void Hearts()
     {
         Spawner(0, 0);
@@ -37,9 +38,12 @@ public class SecondLevelTests : Run
         var load = label.AddComponent<LoadHeart>();
         load.newText = label.AddComponent<Text>();
         load.newScore = 1;
-        GameObject heart = Make("Heart", 2, 0, "Heart");
-        heart.AddComponent<HeartValue2>();
-        Box(heart, 0.5f, 0.5f, true);
+        foreach (float x in new[] { 2f, 5.5f })
+        {
+            GameObject heart = Make("Heart", x, 0, "Heart");
+            heart.AddComponent<HeartValue2>();
+            Box(heart, 0.5f, 0.5f, true);
+        }
         GameObject transition = Make("Transition", 7, 0);
         transition.AddComponent<TransitionScene2>();
         Box(transition, 1, 1, true);
@@ -60,10 +64,7 @@ public class SecondLevelTests : Run
         Assert.Equal("x 2", LoadHeart.Loadinstance.newText.text);
         Frames(40, KeyCode.RightArrow);
         Assert.Equal("x 3", LoadHeart.Loadinstance.newText.text);
-        // A heart taken between the finish and the transition is saved too.
-        GameObject heart = Make("Heart", 5.5f, 0, "Heart");
-        heart.AddComponent<HeartValue2>();
-        Box(heart, 0.5f, 0.5f, true);
+        // The heart taken between the finish and the transition is saved too.
         Frames(100, KeyCode.RightArrow);
         Assert.Equal("Scene 3", Scene);
         Assert.Equal(4, PlayerPrefs.GetInt("heart"));
