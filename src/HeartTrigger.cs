@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class HeartTrigger : MonoBehaviour
 {
-    private int score=5;
+    private int requiredHearts=5;
     public int heartScore;
 
     // Start is called before the first frame update
@@ -26,13 +26,13 @@ public class HeartTrigger : MonoBehaviour
     {
         // At 5 or more hearts the full trade dialogue is enabled; anything fewer gets the
         // fallback. The else branch is reached only below 5.
-        if(heartScore >= score)
+        if(heartScore >= requiredHearts)
         {
             gameObject.GetComponent<CreateDialogue>().enabled = true;
             gameObject.GetComponent<HeartTrigger>().enabled = false;
         }
 
-        else if (heartScore <= score)
+        else if (heartScore <= requiredHearts)
         {
             gameObject.GetComponent<CreateDialogue2>().enabled = true;
             gameObject.GetComponent<HeartTrigger>().enabled = false;

@@ -11,7 +11,7 @@ public class KillEnemy : MonoBehaviour
         if (collision.gameObject.CompareTag("Monkey") && (anim.GetBool("isRightDashing") || anim.GetBool("isLeftDashing")))
         {
             isDash = true;
-            // EnemyContact is disabled so the Restart script can re-enable it on reset.
+            // EnemyContact is disabled so Kill can re-enable it on reset.
             collision.GetComponent<EnemyContact>().enabled = false;
             collision.gameObject.SetActive(false);
             print("Killed " + collision.gameObject.name);

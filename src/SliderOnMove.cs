@@ -5,11 +5,11 @@ using UnityEngine.UI;
 public class SliderOnMove : MonoBehaviour, IEventSystemHandler, IMoveHandler, IEndDragHandler
 {
     public Slider AudioSlider;
-    private float value = 0.1f;
+    private float step = 0.1f;
     private float preValue = 0;
     void Awake()
     {
-        AudioSlider = GetComponent<UnityEngine.UI.Slider>();
+        AudioSlider = GetComponent<Slider>();
         if (AudioSlider)
         {
             preValue = AudioSlider.value;
@@ -25,11 +25,11 @@ public class SliderOnMove : MonoBehaviour, IEventSystemHandler, IMoveHandler, IE
     {
         if (eventData.moveDir == MoveDirection.Left || Input.GetKeyDown(KeyCode.A))
         {
-            AudioSlider.value = preValue - value;
+            AudioSlider.value = preValue - step;
         }
         else if (eventData.moveDir == MoveDirection.Right || Input.GetKeyDown(KeyCode.D))
         {
-            AudioSlider.value = preValue + value;
+            AudioSlider.value = preValue + step;
         }
 
         // Stores the clamped value so the next step starts from it.
